@@ -1,0 +1,32 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void Job01_SplashStepsThroughItsFramesThenLoadsTheMenu()
+    {
+        Play.Scene(0);
+        Material screen = Play.Get<Renderer>("Splash").material;
+        Play.Run("wait 0.5");
+        string early = screen.mainTexture.name;
+        Play.Run("wait 0.5");
+        Assert.NotEqual(early, screen.mainTexture.name);
+        Assert.Equal(0, Application.loadedLevel);
+        Play.Run("wait 2");
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.NotNull(GameObject.Find("Menu"));
+    }
+
+    [Fact]
+    public void Job22_WarriorClassFillsItsNameDescriptionAndStats()
+    {
+        BaseWarriorClass warrior = new BaseWarriorClass();
+        Assert.Null(warrior.CharacterClassName);
+        Assert.Equal(0, warrior.Stamina + warrior.Endurance + warrior.Strenght);
+        warrior.WarriorClass();
+        Assert.Equal("Warrior", warrior.CharacterClassName);
+        Assert.Equal("A strong hero adept at melee combat.", warrior.CharacterClassDescription);
+        Assert.Equal(new[] { 10, 10, 10 }, new[] { warrior.Stamina, warrior.Endurance, warrior.Strenght });
+    }
+}
