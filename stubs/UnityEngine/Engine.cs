@@ -57,7 +57,8 @@ namespace UnityEngine
             Debug.lines.Clear();
         }
 
-        // Host: destroys the scene's objects and builds scene n; Awake runs once it is complete.
+        // Host: destroys the scene's objects and builds scene n; Awake runs once it is complete,
+        // then Start.
         public static void Load(int level)
         {
             objects.Clear();
@@ -76,6 +77,8 @@ namespace UnityEngine
             {
                 Call(behaviour, "Awake", null, false);
             }
+            // Started now, so what the host does before the next frame finds the scene ready.
+            StartPending();
         }
 
         // Host: one frame of Time.deltaTime seconds.
@@ -83,14 +86,7 @@ namespace UnityEngine
         {
             frame++;
             time += Time.deltaTime;
-            foreach (MonoBehaviour behaviour in Behaviours())
-            {
-                if (!behaviour.started)
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start", null, false);
-                }
-            }
+            StartPending();
             foreach (Contact contact in contacts.ToArray())
             {
                 Touch(contact, true);
@@ -120,6 +116,18 @@ namespace UnityEngine
             if (pendingLevel >= 0)
             {
                 Load(pendingLevel);
+            }
+        }
+
+        static void StartPending()
+        {
+            foreach (MonoBehaviour behaviour in Behaviours())
+            {
+                if (!behaviour.started)
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start", null, false);
+                }
             }
         }
 
