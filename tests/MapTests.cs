@@ -1,0 +1,212 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MapTests
+{
+    static Vector3 At(string name)
+    {
+        return GameObject.Find(name).transform.position;
+    }
+
+    static string Says(string name)
+    {
+        return Play.Get<Text>(name).text;
+    }
+
+    static int Steps()
+    {
+        return Debug.lines.Count(l => l.StartsWith("Sound step"));
+    }
+
+    [Fact]
+    public void Job05_IconTravelsWithTheAxesAndCountsKilometres()
+    {
+        Play.Scene(2);
+        Play.Run("axis Horizontal 1\nwait 1");
+        Assert.Equal(-40, At("PlayerIcon").x, 0.01f);
+        Assert.Equal("1 km", Says("Distance"));
+        Play.Run("axis Horizontal 0\naxis Vertical -1\nwait 1\naxis Vertical 0");
+        Assert.Equal(-10, At("PlayerIcon").y, 0.01f);
+
+        Play.Run("hold Escape\nwait 0.1\naxis Horizontal 1\nwait 1");
+        Assert.Equal(-40, At("PlayerIcon").x, 0.01f);
+        Assert.Equal("1 km", Says("Distance"));
+    }
+
+    [Fact]
+    public void Job05_ASavedMapPositionIsRestored()
+    {
+        Play.Scene(2);
+        StaticManager.mapPos = new Vector3(30, 20, 0);
+        Engine.Load(2);
+        Assert.Equal(new Vector3(30, 20, 0), At("PlayerIcon"));
+    }
+
+    [Fact]
+    public void Job06_AsgardShowsItsHoverAndHintThenLeadsToTheCity()
+    {
+        Play.Scene(2);
+        Image asgard = Play.Get<Image>("Asgard");
+        Text hint = Play.Get<Text>("HintText");
+        Assert.False(hint.enabled);
+        Play.Run("touch PlayerIcon Asgard");
+        Assert.Equal("Asgard_hover", asgard.sprite.name);
+        Assert.True(hint.enabled && Play.Get<Image>("HintImage").enabled);
+        Play.Run("part PlayerIcon Asgard");
+        Assert.Equal("Asgard_normal", asgard.sprite.name);
+        Assert.False(hint.enabled);
+
+        Play.Run("axis Horizontal 1\nwait 0.5\naxis Horizontal 0\ntouch PlayerIcon Asgard\nhold Submit\nwait 0.1");
+        Assert.Equal(At("PlayerIcon"), StaticManager.mapPos);
+        Assert.Contains("Sound enter at volume 0.5", Debug.lines);
+        Assert.Equal(2, Application.loadedLevel);
+        Play.Run("wait 0.3");
+        Assert.Equal(5, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void Job06_EveryOtherPlaceAnswersByItsOwnNameAndLeadsToTheFight()
+    {
+        foreach (string place in new[] { "Bifrost", "Yggdrasil", "Mimesbrønn", "Urdarbrønnen", "Helheimen", "Midgardsormen" })
+        {
+            Play.Scene(2);
+            Play.Run("touch PlayerIcon " + place);
+            Assert.Equal(place + "_hover", Play.Get<Image>(place).sprite.name);
+            Play.Run("hold Submit\nwait 0.5");
+            Assert.Equal(3, Application.loadedLevel);
+        }
+    }
+
+    [Fact]
+    public void Job06_SubmitDoesNothingWhileTheInGameMenuIsOpen()
+    {
+        Play.Scene(2);
+        Play.Run("hold Escape\nwait 0.1\ntouch PlayerIcon Bifrost\nhold Submit\nwait 1");
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(new Vector3(0, 0, 0), StaticManager.mapPos);
+    }
+
+    [Fact]
+    public void Job07_EscapeOpensAndClosesTheInGameMenu()
+    {
+        Play.Scene(2);
+        Play.Run("hold Escape\nwait 0.5");
+        Assert.True(StaticManager.inGameMenuActive);
+        Assert.False(StaticManager.iconMove);
+        Assert.True(Play.Get<Image>("FadedBG").enabled);
+        Assert.Equal(At("InGameMenuShowPos"), At("InGameMenu"));
+        Play.Run("release Escape\nwait 0.1\nhold Escape\nwait 0.1\nrelease Escape");
+        Assert.False(StaticManager.inGameMenuActive);
+        Assert.True(StaticManager.iconMove);
+        Assert.False(Play.Get<Image>("FadedBG").enabled);
+        Assert.Equal(At("InGameMenuHidePos"), At("InGameMenu"));
+
+        Play.Run("click InGameMenu SetVolume 0.3");
+        Assert.Equal(0.3f, StaticManager.volume);
+        Play.Run("click InGameMenu ExitBtn\nwait 0.1");
+        Assert.Equal(1, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void Job08_CharacterSheetSpendsOnePointAPressAndHidesOnMoving()
+    {
+        Play.Scene(2);
+        StaticManager.statpoints = 3;
+        Play.Run("hold W\nwait 0.1\nrelease W");
+        Assert.Equal("Hide character", Says("BText"));
+        Play.Run("wait 1");
+        Assert.Equal(-300, At("CharacterSheet").x, 1f);
+        Assert.Equal("level\t1\n\nstrength\t\t=\t1\nstamina\t\t=\t0\nendurance\t\t=\t0\n\nnew point\t\t(3)", Says("StatText"));
+        Assert.True(Play.Get<Image>("StrengthIcon").enabled);
+
+        Play.Run("hold Alpha1\nwait 0.3\nrelease Alpha1\nwait 0.1\nhold Alpha2\nwait 0.1\nrelease Alpha2\nwait 0.1");
+        Assert.Equal((2, 1, 105, 1), (StaticManager.statStrength, StaticManager.statStamina, StaticManager.healthpoints, StaticManager.statpoints));
+        Play.Run("hold Alpha3\nwait 0.1\nrelease Alpha3\nwait 0.1");
+        Assert.Equal((1, 0), (StaticManager.statEndurance, StaticManager.statpoints));
+        Assert.False(Play.Get<Image>("StrengthIcon").enabled);
+        Assert.DoesNotContain("new point", Says("StatText"));
+
+        Play.Run("axis Vertical 1\nwait 1");
+        Assert.Equal("Show character", Says("BText"));
+        Assert.Equal(-600, At("CharacterSheet").x, 1f);
+    }
+
+    [Fact]
+    public void Job09_QuestLogSlidesAndFollowsTheQuestCounter()
+    {
+        Play.Scene(2);
+        Play.Run("wait 0.1");
+        Assert.Equal("Show quest log", Says("XText"));
+        Assert.Contains("You have been summoned by Odin", Says("QuestText"));
+        Play.Run("hold E\nwait 0.1\nrelease E\nwait 1");
+        Assert.Equal("Hide quest log", Says("XText"));
+        Assert.Equal(300, At("QuestLog").x, 1f);
+        StaticManager.questCounter = 1;
+        Play.Run("wait 0.1");
+        Assert.Contains("Search for Odins stolen eye in Midgard", Says("QuestText"));
+    }
+
+    [Fact]
+    public void Job10_InventorySlidesInAndOut()
+    {
+        Play.Scene(2);
+        Play.Run("hold R\nwait 0.1\nrelease R\nwait 1");
+        Assert.Equal("Hide inventory", Says("YText"));
+        Assert.Equal(-300, At("Inventory").y, 1f);
+        Play.Run("hold R\nwait 0.1\nrelease R\nwait 1");
+        Assert.Equal("Show inventory", Says("YText"));
+        Assert.Equal(-600, At("Inventory").y, 1f);
+    }
+
+    [Fact]
+    public void Job11_PromptsFollowTheInputDevice()
+    {
+        string[] icons = { "SubmitIcon", "CharacterIcon", "QuestIcon", "InventoryIcon", "StrengthIcon", "StaminaIcon", "EnduranceIcon" };
+        Play.Scene(2);
+        Play.Run("wait 0.1");
+        Assert.Equal(new[] { "key_enter", "key_w", "key_e", "key_r", "key_1", "key_2", "key_3" }, icons.Select(i => Play.Get<Image>(i).sprite.name));
+        Play.Run("joystick Xbox\nwait 0.1");
+        Assert.Equal(new[] { "360_a", "360_b", "360_x", "360_y", "dpad_up", "dpad_left", "dpad_right" }, icons.Select(i => Play.Get<Image>(i).sprite.name));
+
+        Play.Scene(4);
+        Image prompt = Play.Get<Image>("PressBtn");
+        Play.Run("wait 0.1");
+        Assert.Equal("key_enter", prompt.sprite.name);
+        Play.Run("joystick Xbox\nwait 1.05");
+        Assert.Equal("360_a", prompt.sprite.name);
+        Assert.False(prompt.enabled || Play.Get<Text>("PressTxt").enabled);
+        Play.Run("wait 0.2");
+        Assert.True(prompt.enabled);
+    }
+
+    [Fact]
+    public void Job12_GoldCounterShowsTheGold()
+    {
+        Play.Scene(2);
+        StaticManager.gold = 250;
+        Play.Run("wait 0.1");
+        Assert.Equal("250", Says("Gold"));
+    }
+
+    [Fact]
+    public void Job13_FootstepsSoundWhileMovingButNotDeadWonOrInTheMenu()
+    {
+        Play.Scene(2);
+        StaticManager.volume = 0.3f;
+        Play.Run("wait 0.5");
+        Assert.Equal(0, Steps());
+        Play.Run("axis Horizontal 1\nwait 0.1");
+        Assert.Contains("Sound step at volume 0.3", Debug.lines);
+        Assert.InRange(Play.Get<AudioSource>("Steps").pitch, 0.8f, 1.1f);
+
+        foreach (System.Action stop in new System.Action[] { () => StaticManager.playerDead = true, () => StaticManager.levelWon = true, () => Play.Run("hold Escape") })
+        {
+            Play.Scene(2);
+            stop();
+            Play.Run("axis Horizontal 1\nwait 1");
+            Assert.Equal(0, Steps());
+        }
+    }
+}
