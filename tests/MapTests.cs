@@ -197,8 +197,9 @@ public class MapTests
         StaticManager.volume = 0.3f;
         Play.Run("wait 0.5");
         Assert.Equal(0, Steps());
-        Play.Run("axis Horizontal 1\nwait 0.1");
+        Play.Run("axis Horizontal 1\nwait 1");
         Assert.Contains("Sound step at volume 0.3", Debug.lines);
+        Assert.Equal(3, Steps());
         Assert.InRange(Play.Get<AudioSource>("Steps").pitch, 0.8f, 1.1f);
 
         foreach (System.Action stop in new System.Action[] { () => StaticManager.playerDead = true, () => StaticManager.levelWon = true, () => Play.Run("hold Escape") })

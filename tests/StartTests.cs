@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +13,11 @@ public class StartTests
         string early = screen.mainTexture.name;
         Play.Run("wait 0.5");
         Assert.NotEqual(early, screen.mainTexture.name);
+        Assert.Equal(0, GUI.drawn.Single(d => d.owner.name == "_GM").color.a);
+        Play.Run("wait 0.9");
         Assert.Equal(0, Application.loadedLevel);
-        Play.Run("wait 2");
+        Assert.True(GUI.drawn.Single(d => d.owner.name == "_GM").color.a > 0);
+        Play.Run("wait 1.1");
         Assert.Equal(1, Application.loadedLevel);
         Assert.NotNull(GameObject.Find("Menu"));
     }
