@@ -61,8 +61,9 @@ public static class Scenes
         menu.creditsHolder = Obj("CreditsHolder", 0, -200, 0);
         menu.extraHolder = Obj("ExtraHolder", 0, -200, 0);
         menu.optionsHolder = Obj("Options", 0, -200, 0);
-        menu.optionsHolder.AddComponent<OptionsScript>().volumeSlider = menu.optionsHolder.AddComponent<Slider>();
-        menu.optionsHolder.GetComponent<Slider>().value = StaticManager.volume;
+        Slider volume = menu.optionsHolder.AddComponent<Slider>();
+        volume.value = StaticManager.volume;
+        menu.optionsHolder.AddComponent<OptionsScript>().volumeSlider = volume;
         Pointer();
     }
 

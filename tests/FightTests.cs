@@ -11,11 +11,6 @@ public class FightTests
         return GameObject.Find(name).transform;
     }
 
-    static int Sounds(string clip)
-    {
-        return Debug.lines.Count(l => l.StartsWith("Sound " + clip + " "));
-    }
-
     static float FadeAlpha(string texture)
     {
         return GUI.drawn.Single(d => d.owner.name == "_GM" && d.image.name == texture).color.a;
@@ -58,7 +53,7 @@ public class FightTests
         Assert.Equal(35, charger.healthPoints);
         Play.Run("wait 0.1");
         Assert.Equal(35 - (1 + 1) * 3, charger.healthPoints);
-        Assert.Equal(1, Sounds("charger_hurt"));
+        Assert.Equal(1, Play.Sounds("charger_hurt"));
         Play.Run("release E\nhold Q\nwait 1");
         Assert.Equal(29, charger.healthPoints);
         Play.Run("release Q\npart Player Charger\ntouch Player Charger\nhold Q\nwait 0.8");
@@ -130,7 +125,7 @@ public class FightTests
         x = place.position.x;
         Play.Run("wait 3");
         Assert.False(Play.Get<BoxCollider>("Charger").enabled);
-        Assert.Equal(1, Sounds("charger_death"));
+        Assert.Equal(1, Play.Sounds("charger_death"));
         Assert.True(place.position.x < x - 0.5f);
     }
 
@@ -168,7 +163,7 @@ public class FightTests
         Play.Run("wait 2");
         Assert.Equal("Health 85", text.text);
         Assert.Equal(0.85f, bar.fillAmount, 0.01f);
-        Assert.Equal(1, Sounds("player_hurt"));
+        Assert.Equal(1, Play.Sounds("player_hurt"));
         Assert.True(Play.Get<Animator>("Player").GetBool("gotHit"));
 
         Play.Run("touch Player Damage\nwait 1.1\npart Player Damage");
@@ -181,7 +176,7 @@ public class FightTests
         Assert.Equal("Health 0", text.text);
         Assert.Equal((1f, 0f), (bar.color.r, bar.color.g));
         Assert.True(StaticManager.playerDead);
-        Assert.Equal(1, Sounds("player_hurt"));
+        Assert.Equal(1, Play.Sounds("player_hurt"));
     }
 
     [Fact]
@@ -189,7 +184,7 @@ public class FightTests
     {
         Play.Scene(3);
         KillCharger();
-        Assert.Equal(1, Sounds("victory"));
+        Assert.Equal(1, Play.Sounds("victory"));
         Assert.Equal((2, 1), (StaticManager.statLevel, StaticManager.statpoints));
         Assert.Equal(0, FadeAlpha("fade_win"));
         Play.Run("wait 1.5");
@@ -207,7 +202,7 @@ public class FightTests
         Play.Scene(3);
         GameObject.Find("Player").SendMessage("TakeDamage", 100);
         Play.Run("wait 0.1");
-        Assert.Equal(1, Sounds("player_death") * Sounds("defeat"));
+        Assert.Equal(1, Play.Sounds("player_death") * Play.Sounds("defeat"));
         Assert.False(Play.Get<CapsuleCollider>("Player").enabled);
         Play.Run("wait 2");
         Assert.True(FadeAlpha("fade_loss") > 0);

@@ -5,19 +5,9 @@ using Xunit;
 
 public class MapTests
 {
-    static Vector3 At(string name)
-    {
-        return GameObject.Find(name).transform.position;
-    }
-
     static string Says(string name)
     {
         return Play.Get<Text>(name).text;
-    }
-
-    static int Steps()
-    {
-        return Debug.lines.Count(l => l.StartsWith("Sound step"));
     }
 
     [Fact]
@@ -25,13 +15,13 @@ public class MapTests
     {
         Play.Scene(2);
         Play.Run("axis Horizontal 1\nwait 1");
-        Assert.Equal(-40, At("PlayerIcon").x, 0.01f);
+        Assert.Equal(-40, Play.At("PlayerIcon").x, 0.01f);
         Assert.Equal("1 km", Says("Distance"));
         Play.Run("axis Horizontal 0\naxis Vertical -1\nwait 1\naxis Vertical 0");
-        Assert.Equal(-10, At("PlayerIcon").y, 0.01f);
+        Assert.Equal(-10, Play.At("PlayerIcon").y, 0.01f);
 
         Play.Run("hold Escape\nwait 0.1\naxis Horizontal 1\nwait 1");
-        Assert.Equal(-40, At("PlayerIcon").x, 0.01f);
+        Assert.Equal(-40, Play.At("PlayerIcon").x, 0.01f);
         Assert.Equal("1 km", Says("Distance"));
     }
 
@@ -41,7 +31,7 @@ public class MapTests
         Play.Scene(2);
         StaticManager.mapPos = new Vector3(30, 20, 0);
         Engine.Load(2);
-        Assert.Equal(new Vector3(30, 20, 0), At("PlayerIcon"));
+        Assert.Equal(new Vector3(30, 20, 0), Play.At("PlayerIcon"));
     }
 
     [Fact]
@@ -59,7 +49,7 @@ public class MapTests
         Assert.False(hint.enabled);
 
         Play.Run("axis Horizontal 1\nwait 0.5\naxis Horizontal 0\ntouch PlayerIcon Asgard\nhold Submit\nwait 0.1");
-        Assert.Equal(At("PlayerIcon"), StaticManager.mapPos);
+        Assert.Equal(Play.At("PlayerIcon"), StaticManager.mapPos);
         Assert.Contains("Sound enter at volume 0.5", Debug.lines);
         Assert.Equal(2, Application.loadedLevel);
         Play.Run("wait 0.3");
@@ -96,12 +86,12 @@ public class MapTests
         Assert.True(StaticManager.inGameMenuActive);
         Assert.False(StaticManager.iconMove);
         Assert.True(Play.Get<Image>("FadedBG").enabled);
-        Assert.Equal(At("InGameMenuShowPos"), At("InGameMenu"));
+        Assert.Equal(Play.At("InGameMenuShowPos"), Play.At("InGameMenu"));
         Play.Run("release Escape\nwait 0.1\nhold Escape\nwait 0.1\nrelease Escape");
         Assert.False(StaticManager.inGameMenuActive);
         Assert.True(StaticManager.iconMove);
         Assert.False(Play.Get<Image>("FadedBG").enabled);
-        Assert.Equal(At("InGameMenuHidePos"), At("InGameMenu"));
+        Assert.Equal(Play.At("InGameMenuHidePos"), Play.At("InGameMenu"));
 
         Play.Run("click InGameMenu SetVolume 0.3");
         Assert.Equal(0.3f, StaticManager.volume);
@@ -117,7 +107,7 @@ public class MapTests
         Play.Run("hold W\nwait 0.1\nrelease W");
         Assert.Equal("Hide character", Says("BText"));
         Play.Run("wait 1");
-        Assert.Equal(-300, At("CharacterSheet").x, 1f);
+        Assert.Equal(-300, Play.At("CharacterSheet").x, 1f);
         Assert.Equal("level\t1\n\nstrength\t\t=\t1\nstamina\t\t=\t0\nendurance\t\t=\t0\n\nnew point\t\t(3)", Says("StatText"));
         Assert.True(Play.Get<Image>("StrengthIcon").enabled);
 
@@ -130,7 +120,7 @@ public class MapTests
 
         Play.Run("axis Vertical 1\nwait 1");
         Assert.Equal("Show character", Says("BText"));
-        Assert.Equal(-600, At("CharacterSheet").x, 1f);
+        Assert.Equal(-600, Play.At("CharacterSheet").x, 1f);
     }
 
     [Fact]
@@ -142,7 +132,7 @@ public class MapTests
         Assert.Contains("You have been summoned by Odin", Says("QuestText"));
         Play.Run("hold E\nwait 0.1\nrelease E\nwait 1");
         Assert.Equal("Hide quest log", Says("XText"));
-        Assert.Equal(300, At("QuestLog").x, 1f);
+        Assert.Equal(300, Play.At("QuestLog").x, 1f);
         StaticManager.questCounter = 1;
         Play.Run("wait 0.1");
         Assert.Contains("Search for Odins stolen eye in Midgard", Says("QuestText"));
@@ -154,10 +144,10 @@ public class MapTests
         Play.Scene(2);
         Play.Run("hold R\nwait 0.1\nrelease R\nwait 1");
         Assert.Equal("Hide inventory", Says("YText"));
-        Assert.Equal(-300, At("Inventory").y, 1f);
+        Assert.Equal(-300, Play.At("Inventory").y, 1f);
         Play.Run("hold R\nwait 0.1\nrelease R\nwait 1");
         Assert.Equal("Show inventory", Says("YText"));
-        Assert.Equal(-600, At("Inventory").y, 1f);
+        Assert.Equal(-600, Play.At("Inventory").y, 1f);
     }
 
     [Fact]
@@ -196,10 +186,10 @@ public class MapTests
         Play.Scene(2);
         StaticManager.volume = 0.3f;
         Play.Run("wait 0.5");
-        Assert.Equal(0, Steps());
+        Assert.Equal(0, Play.Sounds("step"));
         Play.Run("axis Horizontal 1\nwait 1");
         Assert.Contains("Sound step at volume 0.3", Debug.lines);
-        Assert.Equal(3, Steps());
+        Assert.Equal(3, Play.Sounds("step"));
         Assert.InRange(Play.Get<AudioSource>("Steps").pitch, 0.8f, 1.1f);
 
         foreach (System.Action stop in new System.Action[] { () => StaticManager.playerDead = true, () => StaticManager.levelWon = true, () => Play.Run("hold Escape") })
@@ -207,7 +197,7 @@ public class MapTests
             Play.Scene(2);
             stop();
             Play.Run("axis Horizontal 1\nwait 1");
-            Assert.Equal(0, Steps());
+            Assert.Equal(0, Play.Sounds("step"));
         }
     }
 }

@@ -4,11 +4,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static float Y(string name)
-    {
-        return GameObject.Find(name).transform.position.y;
-    }
-
     [Fact]
     public void Job02_MenuSlidesAwayWithTheChosenHolderAndBack()
     {
@@ -16,26 +11,26 @@ public class MenuTests
         Transform eye = GameObject.Find("Eye").transform;
         Play.Run("wait 0.1\nclick Menu LoadBtn\nwait 0.1");
         Assert.True(eye.position.z > 200);
-        Assert.Equal(0, Y("Buttons"), 2);
+        Assert.Equal(0, Play.At("Buttons").y, 2);
         Play.Run("wait 0.3");
-        Assert.True(Y("Buttons") < -100);
-        Assert.Equal(-200, Y("Scroll"), 2);
+        Assert.True(Play.At("Buttons").y < -100);
+        Assert.Equal(-200, Play.At("Scroll").y, 2);
         Play.Run("wait 1");
         Assert.Equal(600, eye.position.z, 5f);
-        Assert.Equal(-1000, Y("Buttons"), 5f);
-        Assert.Equal(-1200, Y("Scroll"), 5f);
-        Assert.Equal(Y("Scroll"), Y("LoadHolder"), 5f);
-        Assert.Equal(-200, Y("CreditsHolder"));
+        Assert.Equal(-1000, Play.At("Buttons").y, 5f);
+        Assert.Equal(-1200, Play.At("Scroll").y, 5f);
+        Assert.Equal(Play.At("Scroll").y, Play.At("LoadHolder").y, 5f);
+        Assert.Equal(-200, Play.At("CreditsHolder").y);
         Assert.Contains("Sound click at volume 0.5", Debug.lines);
         Assert.Contains("Sound scroll at volume 0.5", Debug.lines);
 
         Play.Run("click Menu BackBtn\nwait 0.1");
-        Assert.True(Y("Scroll") > -1100);
+        Assert.True(Play.At("Scroll").y > -1100);
         Assert.Equal(600, eye.position.z, 5f);
         Play.Run("wait 1.5");
         Assert.Equal(100, eye.position.z, 5f);
-        Assert.Equal(0, Y("Buttons"), 5f);
-        Assert.Equal(-200, Y("LoadHolder"), 5f);
+        Assert.Equal(0, Play.At("Buttons").y, 5f);
+        Assert.Equal(-200, Play.At("LoadHolder").y, 5f);
     }
 
     [Fact]

@@ -43,4 +43,15 @@ static class Play
     {
         return GameObject.Find(name).GetComponent<T>();
     }
+
+    public static Vector3 At(string name)
+    {
+        return GameObject.Find(name).transform.position;
+    }
+
+    // How many times the clip was started.
+    public static int Sounds(string clip)
+    {
+        return Debug.lines.Count(l => l.StartsWith("Sound " + clip + " "));
+    }
 }

@@ -17,7 +17,7 @@ public class RewardCityTests
     public void Job20_OneChestOpensItsRewardIsGrantedAndSubmitReturnsToTheMap()
     {
         Play.Scene(4);
-        string chosen = chests.Single(c => GameObject.Find(c).transform.position.z == -4.15f);
+        string chosen = chests.Single(c => Play.At(c).z == -4.15f);
         Assert.Equal(StaticManager.experience + "\n\n" + StaticManager.gold + "\n\n" + StaticManager.healingPots, Play.Get<Text>("RewardText").text);
         Play.Run("wait 1.9");
         Assert.DoesNotContain(chests, c => Play.Get<Animator>(c).GetBool("Start"));
@@ -51,7 +51,7 @@ public class RewardCityTests
             Assert.InRange(int.Parse(shown[1]), 5 * 25, 5 * 50);
             Assert.Equal((int.Parse(shown[0]), 7 + int.Parse(shown[1]), 1 + int.Parse(shown[2])), (StaticManager.experience, StaticManager.gold, StaticManager.healingPots));
             potions.Add(shown[2]);
-            picked.Add(chests.Single(c => GameObject.Find(c).transform.position.z == -4.15f));
+            picked.Add(chests.Single(c => Play.At(c).z == -4.15f));
         }
         Assert.Equal(new[] { "0", "1", "2" }, potions.OrderBy(p => p));
         Assert.Equal(3, picked.Count);
@@ -81,10 +81,10 @@ public class RewardCityTests
         string[] panels = { "OdinPanel", "OdinMsg", "HealerPanel", "HealingMsg", "HealerBtn", "SmithPanel", "SmithMsg", "BarPanel", "BarMsg", "BackBtn" };
         Play.Run("click City VisitHealer\nclick City VisitSmith\nclick City VisitBar");
         Assert.All(panels, p => Assert.True(Shown(p)));
-        Assert.Equal(GameObject.Find("HealthShow").transform.position, GameObject.Find("HealthBar").transform.position);
+        Assert.Equal(Play.At("HealthShow"), Play.At("HealthBar"));
         Play.Run("click City UniversalBack");
         Assert.All(panels, p => Assert.False(Shown(p)));
-        Assert.Equal(GameObject.Find("HealthHide").transform.position, GameObject.Find("HealthBar").transform.position);
+        Assert.Equal(Play.At("HealthHide"), Play.At("HealthBar"));
 
         Play.Run("click City ExitMenu\nwait 0.2");
         Assert.Equal(5, Application.loadedLevel);

@@ -40,12 +40,9 @@ namespace UnityEngine
         // Host: everything back to a fresh start, with no scene loaded.
         public static void Reset()
         {
-            objects.Clear();
-            routines.Clear();
-            contacts.Clear();
+            ClearScene();
             time = 0;
             frame = 0;
-            pendingLevel = -1;
             quit = false;
             Application.loadedLevel = 0;
             Input.Reset();
@@ -61,10 +58,7 @@ namespace UnityEngine
         // then Start.
         public static void Load(int level)
         {
-            objects.Clear();
-            routines.Clear();
-            contacts.Clear();
-            pendingLevel = -1;
+            ClearScene();
             Application.loadedLevel = level;
             awakening = new List<MonoBehaviour>();
             if (sceneBuilder != null)
@@ -79,6 +73,15 @@ namespace UnityEngine
             }
             // Started now, so what the host does before the next frame finds the scene ready.
             StartPending();
+        }
+
+        // Destroys every object of the scene, with its coroutines and contacts.
+        static void ClearScene()
+        {
+            objects.Clear();
+            routines.Clear();
+            contacts.Clear();
+            pendingLevel = -1;
         }
 
         // Host: one frame of Time.deltaTime seconds.
