@@ -176,11 +176,48 @@ public static class Program
             {
                 AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(0);
                 line += " state " + animator.transitions.Values.Append(Animator.entryState).First(s => state.IsName(s));
+                if (animator.trueBools.Any())
+                {
+                    line += " bools " + string.Join(" ", animator.trueBools);
+                }
             }
             foreach (var drawing in GUI.drawn.Where(d => d.owner == o))
             {
                 line += string.Format(CultureInfo.InvariantCulture, " draws {0} at ({1}, {2}) alpha {3:0.##}",
                     drawing.image.name, drawing.position.x, drawing.position.y, drawing.color.a);
+            }
+            Quaternion rotation = o.transform.rotation;
+            if (rotation.x != 0 || rotation.y != 0 || rotation.z != 0)
+            {
+                line += " faces " + rotation * new Vector3(0, 0, 1);
+            }
+            if (o.transform.localScale != new Vector3(1, 1, 1))
+            {
+                line += " scale " + o.transform.localScale;
+            }
+            AudioSource audio = o.GetComponent<AudioSource>();
+            if (audio != null && audio.clip != null)
+            {
+                line += string.Format(CultureInfo.InvariantCulture, " sound {0} volume {1:0.##}", audio.clip.name, audio.volume)
+                    + (audio.isPlaying ? " playing" : "");
+            }
+            ParticleSystem particles = o.GetComponent<ParticleSystem>();
+            if (particles != null && particles.isPlaying)
+            {
+                line += " particles";
+            }
+            if (image != null && image.enabled && image.fillAmount < 1)
+            {
+                line += string.Format(CultureInfo.InvariantCulture, " fill {0:0.##}", image.fillAmount);
+            }
+            Graphic graphic = o.GetComponent<Graphic>();
+            if (graphic != null && graphic.enabled)
+            {
+                Color c = graphic.color;
+                if (c.r != 1 || c.g != 1 || c.b != 1 || c.a != 1)
+                {
+                    line += string.Format(CultureInfo.InvariantCulture, " colour ({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", c.r, c.g, c.b, c.a);
+                }
             }
             lines.Add(line);
         }

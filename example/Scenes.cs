@@ -312,6 +312,8 @@ public static class Scenes
     {
         AudioSource music = Obj("Music", 0, 0, 0).AddComponent<AudioSource>();
         music.clip = Clip("music", 120);
+        // It plays from the scene's start, as a scene's music does.
+        music.Play();
         return music;
     }
 

@@ -30,6 +30,21 @@ namespace UnityEngine
             return triggers.Contains(name) || (bools.TryGetValue(name, out value) && value);
         }
 
+        // Host: the bool parameters that are true now.
+        public IEnumerable<string> trueBools
+        {
+            get
+            {
+                foreach (KeyValuePair<string, bool> b in bools)
+                {
+                    if (b.Value)
+                    {
+                        yield return b.Key;
+                    }
+                }
+            }
+        }
+
         public void SetTrigger(string name)
         {
             string target;
