@@ -57,6 +57,7 @@ public class CharacterSheet : MonoBehaviour {
         buttons.SendMessage("ChangeTextB", "Show character");
         hidden = true;
         pressOnce = false;
+        StopAllCoroutines();
     }    
     
     /// <summary>

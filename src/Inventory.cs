@@ -47,6 +47,7 @@ public class Inventory : MonoBehaviour {
         buttons.SendMessage("ChangeTextY", "Show inventory");
         hidden = true;
         pressOnce = false;
+        StopAllCoroutines();
 
     }    
     

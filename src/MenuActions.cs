@@ -150,8 +150,8 @@ public class MenuActions : MonoBehaviour
 
     /// <summary>
     /// Hiding moves the eye, then the menu, then the scroll, 0.25 s apart, and showing runs the
-    /// reverse order. hidden flips only after both waits, so a click within that 0.5 s still sees
-    /// the old state.
+    /// reverse order. hidden is set only after both waits, from where the scroll was sent, so a click
+    /// within that 0.5 s still sees the old state.
     /// </summary>
     IEnumerator HideYoKids()
     {
@@ -180,6 +180,6 @@ public class MenuActions : MonoBehaviour
             eyeNewPosition = eyePosA;            
         }
 
-        hidden = !hidden;
+        hidden = scrollNewPosition == scrollPosB;
     }
 }

@@ -70,7 +70,7 @@ public class PlayerHealth : MonoBehaviour {
     void BuyHealing()
     {
         // The player needs more than 100 gold, so exactly 100 is refused.
-        if (StaticManager.gold > 100 && StaticManager.healthpoints != maxHealth)
+        if (StaticManager.gold > 100 && currentHealth != maxHealth)
         {
             StaticManager.gold -= 100;
 

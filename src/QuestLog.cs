@@ -60,6 +60,7 @@ public class QuestLog : MonoBehaviour {
         buttons.SendMessage("ChangeTextX", "Show quest log");
         hidden = true;
         pressOnce = false;
+        StopAllCoroutines();
     }
 
     //show quest log function, uses IEnumerator since function is dependant on time and call

@@ -6,6 +6,7 @@ public class splash : MonoBehaviour
     Texture texture;
     Material goMaterial;
     int frameCounter;
+    bool fading;
     public string folderName;
     public string imageSequenceName;
     public int numberOfFrames;
@@ -36,10 +37,11 @@ public class splash : MonoBehaviour
         StartCoroutine("Play", 0);
         goMaterial.mainTexture = texture;
 
-        // Reached only if numberOfFrames is above 100, since the counter stops at numberOfFrames -
-        // 1.
-        if(frameCounter == 100)
+        // Fades once at frame 100, or at the last frame when there are fewer, since the counter
+        // stops at numberOfFrames - 1.
+        if(frameCounter == Mathf.Min(100, numberOfFrames - 1) && !fading)
         {
+            fading = true;
             StartCoroutine(StartGame());
         }        
 

@@ -108,5 +108,11 @@ public class RewardCityTests
         Play.Run("click HealthBar BuyHealing\nwait 0.1");
         Assert.Equal((50, 100), (StaticManager.gold, StaticManager.healthpoints));
         Assert.Equal("Health 100", Play.Get<Text>("HealthText").text);
+
+        // Hurt in a fight after entering at full health: the current health counts, not the saved.
+        Play.Scene(3);
+        StaticManager.gold = 150;
+        Play.Run("wait 1\ntouch Player Charger\nwait 0.5\nclick Player BuyHealing\nwait 0.1");
+        Assert.Equal((50, "Health 100"), (StaticManager.gold, Play.Get<Text>("HealthText").text));
     }
 }

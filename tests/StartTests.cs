@@ -20,6 +20,12 @@ public class StartTests
         Play.Run("wait 1.1");
         Assert.Equal(1, Application.loadedLevel);
         Assert.NotNull(GameObject.Find("Menu"));
+
+        // Fewer than 101 frames: the fade starts at the last one.
+        Play.Scene(0);
+        Play.Get<splash>("Splash").numberOfFrames = 50;
+        Play.Run("wait 1.5");
+        Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]

@@ -297,11 +297,12 @@ namespace UnityEngine
             return coroutine;
         }
 
+        // A null name stops them all.
         internal static void StopCoroutines(MonoBehaviour owner, string name)
         {
             foreach (Coroutine routine in routines)
             {
-                if (routine.owner == owner && routine.name == name)
+                if (routine.owner == owner && (name == null || routine.name == name))
                 {
                     routine.done = true;
                 }

@@ -109,6 +109,12 @@ namespace UnityEngine
         {
             Engine.StopCoroutines(this, methodName);
         }
+
+        // Stops every coroutine this behaviour started, under any name or none.
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this, null);
+        }
     }
 
     public class Coroutine

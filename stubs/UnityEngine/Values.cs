@@ -167,6 +167,11 @@ namespace UnityEngine
             return (int)Math.Round(f);
         }
 
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
+        }
+
         public static float Lerp(float a, float b, float t)
         {
             return a + (b - a) * Clamp01(t);
