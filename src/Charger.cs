@@ -109,14 +109,14 @@ public class Charger : EnemyBehaviour {
                 TurnArround();
                 // Snaps back onto the bound so the next charge does not start out of range and
                 // turn again straight away.
-                this.transform.position = new Vector3(-10, transform.position.y, transform.position.z);
+                this.transform.position = new Vector3(_leftPosX, transform.position.y, transform.position.z);
                 currentState = EnemyState.Find;
             }
             //if charger has traveled to far right it turns arround and search
             else if (this.transform.position.x > _rightPosX)
             {
                 TurnArround();
-                this.transform.position = new Vector3(10, transform.position.y, transform.position.z);
+                this.transform.position = new Vector3(_rightPosX, transform.position.y, transform.position.z);
                 currentState = EnemyState.Find;
             }
             //else it keeps charging
