@@ -81,7 +81,7 @@ public class PlayerControlls : MonoBehaviour {
         yield return new WaitForSeconds(1.5f);
         // Waits 1.5 s before the fade and 3 s after; the object named "_GM" must carry an
         // AlphaFade.
-        float fadeTime = GameObject.Find("_GM").GetComponent<AlphaFade>().BeginFade(1, result);
+        GameObject.Find("_GM").GetComponent<AlphaFade>().BeginFade(1, result);
         yield return new WaitForSeconds(3);
         
 
@@ -167,8 +167,7 @@ public class PlayerControlls : MonoBehaviour {
     }
     float CalculateDmg(float baseDmg)
     {
-        float calculation = (StaticManager.statLevel + StaticManager.statStrength) * baseDmg;
-        return calculation;
+        return (StaticManager.statLevel + StaticManager.statStrength) * baseDmg;
     }
 
 

@@ -16,9 +16,8 @@ public class RewardMaster : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        // Random.Range with ints excludes the upper bound, so roll is 1, 2 or 3; the rounding
-        // changes nothing.
-        roll = Mathf.RoundToInt(Random.Range(1, 4));
+        // Random.Range with ints excludes the upper bound, so roll is 1, 2 or 3.
+        roll = Random.Range(1, 4);
 
         switch (roll)
         {
