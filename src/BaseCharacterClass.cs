@@ -7,7 +7,7 @@ using UnityEngine;
 public class BaseCharacterClass 
 {
 
-    private string chacarterClassName;
+    private string characterClassName;
 
     private string characterClassDescription;
 
@@ -22,11 +22,11 @@ public class BaseCharacterClass
     {
         set
         {
-            chacarterClassName = value;
+            characterClassName = value;
         }
         get
         {
-            return chacarterClassName;
+            return characterClassName;
         }
     }
 

@@ -30,7 +30,7 @@ public class CharacterSheet : MonoBehaviour {
             // pressOnce blocks toggles until the coroutine ends 0.5 s later, so holding the button
             // toggles again every half second.
             if (!pressOnce && !StaticManager.inGameMenuActive){
-                StartCoroutine (ShowQuestLog ());
+                StartCoroutine (ShowCharacterSheet ());
                 pressOnce = true;
             }
         }
@@ -64,7 +64,7 @@ public class CharacterSheet : MonoBehaviour {
     /// Target and label switch at once, but hidden flips only after 0.5 s, so statChangeActive lags
     /// the slide.
     /// </summary>
-    IEnumerator ShowQuestLog () {
+    IEnumerator ShowCharacterSheet () {
         if (hidden){
             newPosition = GameObject.Find("CharacterShowPos").transform.position;
             buttons.SendMessage("ChangeTextB", "Hide character");

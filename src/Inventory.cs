@@ -22,7 +22,7 @@ public class Inventory : MonoBehaviour {
         // toggle repeats every half second.
         if (Input.GetButton("360_Y") || Input.GetKey (KeyCode.R)){
             if (!pressOnce && !StaticManager.inGameMenuActive){
-                StartCoroutine (ShowQuestLog ());
+                StartCoroutine (ShowInventory ());
                 pressOnce = true;
             }
         }
@@ -54,7 +54,7 @@ public class Inventory : MonoBehaviour {
     /// <summary>
     /// The label changes now, while hidden flips after 0.5 s.
     /// </summary>
-    IEnumerator ShowQuestLog () {
+    IEnumerator ShowInventory () {
         if (hidden){
             newPosition = GameObject.Find("InventoryShowPos").transform.position;
             buttons.SendMessage("ChangeTextY", "Hide inventory");
