@@ -24,7 +24,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job14_PlayerWalksTurnsAndMovesAlongTheDepthLane()
+    public void PlayerWalksTurnsAndMovesAlongTheDepthLane()
     {
         Play.Scene(3);
         Transform player = Place("Player");
@@ -43,7 +43,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job14_SwingsPastThreeQuartersHitOnceUntilTheyPart()
+    public void SwingsPastThreeQuartersHitOnceUntilTheyPart()
     {
         Play.Scene(3);
         Charger charger = Play.Get<Charger>("Charger");
@@ -70,7 +70,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job15_ChargerWaitsLinesUpChargesAndTurnsAtTheBound()
+    public void ChargerWaitsLinesUpChargesAndTurnsAtTheBound()
     {
         Play.Scene(3);
         Transform charger = Place("Charger");
@@ -90,7 +90,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job15_ChargerHurtsThePlayerItRunsIntoOnceAndTurns()
+    public void ChargerHurtsThePlayerItRunsIntoOnceAndTurns()
     {
         Play.Scene(3);
         Play.Run("wait 1\ntouch Player Charger\nwait 0.5");
@@ -101,7 +101,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job15_ChargerTurnsAwayWhenHitAndDiesAtZeroHealth()
+    public void ChargerTurnsAwayWhenHitAndDiesAtZeroHealth()
     {
         Play.Scene(3);
         Charger charger = Play.Get<Charger>("Charger");
@@ -130,7 +130,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job16_GolemLinesUpOnZThenXFacesThePlayerAndAttacks()
+    public void GolemLinesUpOnZThenXFacesThePlayerAndAttacks()
     {
         Play.Scene(3);
         Transform golem = Place("Golem");
@@ -151,7 +151,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job17_HealthShowsDamageZonesCooldownAndDeath()
+    public void HealthShowsDamageZonesCooldownAndDeath()
     {
         Play.Scene(3);
         Text text = Play.Get<Text>("HealthText");
@@ -180,7 +180,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job18_AWinLevelsUpKeepsHealthAndLoadsTheReward()
+    public void AWinLevelsUpKeepsHealthAndLoadsTheReward()
     {
         Play.Scene(3);
         KillCharger();
@@ -197,7 +197,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job18_ADeathFadesOnTheLossTextureBackToTheMapAndTheNextFightRevives()
+    public void ADeathFadesOnTheLossTextureBackToTheMapAndTheNextFightRevives()
     {
         Play.Scene(3);
         GameObject.Find("Player").SendMessage("TakeDamage", 100);
@@ -218,7 +218,7 @@ public class FightTests
     }
 
     [Fact]
-    public void Job19_EachFightPicksOneOfFourBackdropsWithItsFloor()
+    public void EachFightPicksOneOfFourBackdropsWithItsFloor()
     {
         HashSet<string> seen = new HashSet<string>();
         Play.Scene(3);

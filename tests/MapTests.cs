@@ -11,7 +11,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job05_IconTravelsWithTheAxesAndCountsKilometres()
+    public void IconTravelsWithTheAxesAndCountsKilometres()
     {
         Play.Scene(2);
         Play.Run("axis Horizontal 1\nwait 1");
@@ -26,7 +26,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job05_ASavedMapPositionIsRestored()
+    public void ASavedMapPositionIsRestored()
     {
         Play.Scene(2);
         StaticManager.mapPos = new Vector3(30, 20, 0);
@@ -35,7 +35,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job06_AsgardShowsItsHoverAndHintThenLeadsToTheCity()
+    public void AsgardShowsItsHoverAndHintThenLeadsToTheCity()
     {
         Play.Scene(2);
         Image asgard = Play.Get<Image>("Asgard");
@@ -57,7 +57,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job06_EveryOtherPlaceAnswersByItsOwnNameAndLeadsToTheFight()
+    public void EveryOtherPlaceAnswersByItsOwnNameAndLeadsToTheFight()
     {
         foreach (string place in new[] { "Bifrost", "Yggdrasil", "Mimesbrønn", "Urdarbrønnen", "Helheimen", "Midgardsormen" })
         {
@@ -70,7 +70,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job06_SubmitDoesNothingWhileTheInGameMenuIsOpen()
+    public void SubmitDoesNothingWhileTheInGameMenuIsOpen()
     {
         Play.Scene(2);
         Play.Run("hold Escape\nwait 0.1\ntouch PlayerIcon Bifrost\nhold Submit\nwait 1");
@@ -79,7 +79,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job07_EscapeOpensAndClosesTheInGameMenu()
+    public void EscapeOpensAndClosesTheInGameMenu()
     {
         Play.Scene(2);
         Play.Run("hold Escape\nwait 0.5");
@@ -100,7 +100,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job08_CharacterSheetSpendsOnePointAPressAndHidesOnMoving()
+    public void CharacterSheetSpendsOnePointAPressAndHidesOnMoving()
     {
         Play.Scene(2);
         StaticManager.statpoints = 3;
@@ -124,7 +124,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job09_QuestLogSlidesAndFollowsTheQuestCounter()
+    public void QuestLogSlidesAndFollowsTheQuestCounter()
     {
         Play.Scene(2);
         Play.Run("wait 0.1");
@@ -139,7 +139,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job10_InventorySlidesInAndOut()
+    public void InventorySlidesInAndOut()
     {
         Play.Scene(2);
         Play.Run("hold R\nwait 0.1\nrelease R\nwait 1");
@@ -151,7 +151,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job11_PromptsFollowTheInputDevice()
+    public void PromptsFollowTheInputDevice()
     {
         string[] icons = { "SubmitIcon", "CharacterIcon", "QuestIcon", "InventoryIcon", "StrengthIcon", "StaminaIcon", "EnduranceIcon" };
         Play.Scene(2);
@@ -172,7 +172,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job12_GoldCounterShowsTheGold()
+    public void GoldCounterShowsTheGold()
     {
         Play.Scene(2);
         StaticManager.gold = 250;
@@ -181,7 +181,7 @@ public class MapTests
     }
 
     [Fact]
-    public void Job13_FootstepsSoundWhileMovingButNotDeadWonOrInTheMenu()
+    public void FootstepsSoundWhileMovingButNotDeadWonOrInTheMenu()
     {
         Play.Scene(2);
         StaticManager.volume = 0.3f;

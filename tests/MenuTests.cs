@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void Job02_MenuSlidesAwayWithTheChosenHolderAndBack()
+    public void MenuSlidesAwayWithTheChosenHolderAndBack()
     {
         Play.Scene(1);
         Transform eye = GameObject.Find("Eye").transform;
@@ -34,7 +34,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job02_NewFadesToTheMapAndExitQuits()
+    public void NewFadesToTheMapAndExitQuits()
     {
         Play.Scene(1);
         StaticManager.volume = 0.4f;
@@ -50,7 +50,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job02_EyeLooksAtTheMouseLessItsOffset()
+    public void EyeLooksAtTheMouseLessItsOffset()
     {
         Play.Scene(1);
         Play.Run("mouse 1000 600\nwait 0.1");
@@ -64,7 +64,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job03_ResolutionsKeepFullScreenAndTheVolumeReachesTheMusic()
+    public void ResolutionsKeepFullScreenAndTheVolumeReachesTheMusic()
     {
         Play.Scene(1);
         Screen.fullScreen = false;
@@ -83,7 +83,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job03_FightMusicFadesInThenOutAtTheEnd()
+    public void FightMusicFadesInThenOutAtTheEnd()
     {
         Play.Scene(3);
         AudioSource music = Play.Get<AudioSource>("Music");
@@ -98,7 +98,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job04_CursorDrawsItsTextureAtTheMouse()
+    public void CursorDrawsItsTextureAtTheMouse()
     {
         Play.Scene(1);
         Play.Run("mouse 300 200\nwait 0.1");
@@ -115,7 +115,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job04_OnTheMapTheCursorShowsOnlyWithTheInGameMenu()
+    public void OnTheMapTheCursorShowsOnlyWithTheInGameMenu()
     {
         Play.Scene(2);
         Play.Run("wait 0.1");

@@ -14,7 +14,7 @@ public class RewardCityTests
     }
 
     [Fact]
-    public void Job20_OneChestOpensItsRewardIsGrantedAndSubmitReturnsToTheMap()
+    public void OneChestOpensItsRewardIsGrantedAndSubmitReturnsToTheMap()
     {
         Play.Scene(4);
         string chosen = chests.Single(c => Play.At(c).z == -4.15f);
@@ -34,7 +34,7 @@ public class RewardCityTests
     }
 
     [Fact]
-    public void Job20_RewardsFollowTheKillsAndTheRolls()
+    public void RewardsFollowTheKillsAndTheRolls()
     {
         HashSet<string> potions = new HashSet<string>();
         HashSet<string> picked = new HashSet<string>();
@@ -62,7 +62,7 @@ public class RewardCityTests
     }
 
     [Fact]
-    public void Job21_CityPanelsOpenAndCloseAndOdinGivesHisQuestOnce()
+    public void CityPanelsOpenAndCloseAndOdinGivesHisQuestOnce()
     {
         Play.Scene(5);
         Play.Run("wait 0.1");
@@ -93,7 +93,7 @@ public class RewardCityTests
     }
 
     [Fact]
-    public void Job21_TheHealerSellsAFullHealForMoreThanAHundredGold()
+    public void TheHealerSellsAFullHealForMoreThanAHundredGold()
     {
         Play.Scene(5);
         StaticManager.gold = 100;

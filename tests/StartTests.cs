@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void Job01_SplashStepsThroughItsFramesThenLoadsTheMenu()
+    public void SplashStepsThroughItsFramesThenLoadsTheMenu()
     {
         Play.Scene(0);
         Material screen = Play.Get<Renderer>("Splash").material;
@@ -29,7 +29,7 @@ public class StartTests
     }
 
     [Fact]
-    public void Job22_WarriorClassFillsItsNameDescriptionAndStats()
+    public void WarriorClassFillsItsNameDescriptionAndStats()
     {
         BaseWarriorClass warrior = new BaseWarriorClass();
         Assert.Null(warrior.CharacterClassName);
