@@ -26,7 +26,7 @@ public class FightTests
     [Fact]
     public void PlayerWalksTurnsAndMovesAlongTheDepthLane()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         Transform player = Place("Player");
         Animator animator = Play.Get<Animator>("Player");
         Play.Run("axis Horizontal 1\nwait 1");
@@ -45,7 +45,7 @@ public class FightTests
     [Fact]
     public void SwingsPastThreeQuartersHitOnceUntilTheyPart()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         Charger charger = Play.Get<Charger>("Charger");
         Animator animator = Play.Get<Animator>("Player");
         Play.Run("touch Player Charger\nhold E\nwait 0.7");
@@ -72,7 +72,7 @@ public class FightTests
     [Fact]
     public void ChargerWaitsLinesUpChargesAndTurnsAtTheBound()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         Transform charger = Place("Charger");
         Play.Run("axis Vertical 1\nwait 0.4\naxis Vertical 0\nwait 0.4");
         Assert.Equal(new Vector3(5, 0, 0), charger.position);
@@ -92,7 +92,7 @@ public class FightTests
     [Fact]
     public void ChargerHurtsThePlayerItRunsIntoOnceAndTurns()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         Play.Run("wait 1\ntouch Player Charger\nwait 0.5");
         Assert.Equal("Health 85", Play.Get<Text>("HealthText").text);
         Assert.Equal(-1, Place("Charger").localScale.z);
@@ -103,7 +103,7 @@ public class FightTests
     [Fact]
     public void ChargerTurnsAwayWhenHitAndDiesAtZeroHealth()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         Charger charger = Play.Get<Charger>("Charger");
         Transform place = Place("Charger");
         Play.Run("wait 1.2");
@@ -132,7 +132,7 @@ public class FightTests
     [Fact]
     public void GolemLinesUpOnZThenXFacesThePlayerAndAttacks()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         Transform golem = Place("Golem");
         Animator animator = Play.Get<Animator>("Golem");
         Play.Run("wait 0.5");
@@ -153,7 +153,7 @@ public class FightTests
     [Fact]
     public void HealthShowsDamageZonesCooldownAndDeath()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         Text text = Play.Get<Text>("HealthText");
         Image bar = Play.Get<Image>("HealthBar");
         Play.Run("wait 0.1");
@@ -182,7 +182,7 @@ public class FightTests
     [Fact]
     public void AWinLevelsUpKeepsHealthAndLoadsTheReward()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         KillCharger();
         Assert.Equal(1, Play.Sounds("victory"));
         Assert.Equal((2, 1), (StaticManager.statLevel, StaticManager.statpoints));
@@ -191,7 +191,7 @@ public class FightTests
         Assert.True(FadeAlpha("fade_win") > 0);
         Assert.Equal(85, StaticManager.healthpoints);
         Play.Run("wait 3");
-        Assert.Equal(4, Application.loadedLevel);
+        Assert.Equal(StaticManager.rewardScene, Application.loadedLevel);
         Assert.False(StaticManager.levelWon);
         Assert.Equal(2, StaticManager.statLevel);
     }
@@ -199,7 +199,7 @@ public class FightTests
     [Fact]
     public void ADeathFadesOnTheLossTextureBackToTheMapAndTheNextFightRevives()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         GameObject.Find("Player").SendMessage("TakeDamage", 100);
         Play.Run("wait 0.1");
         Assert.Equal(1, Play.Sounds("player_death") * Play.Sounds("defeat"));
@@ -207,12 +207,12 @@ public class FightTests
         Play.Run("wait 2");
         Assert.True(FadeAlpha("fade_loss") > 0);
         Play.Run("wait 2.5");
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(StaticManager.mapScene, Application.loadedLevel);
         Assert.Equal(100, StaticManager.healthpoints);
         Assert.True(StaticManager.playerDead);
 
         Play.Run("touch PlayerIcon Helheimen\nhold Submit\nwait 0.5");
-        Assert.Equal(3, Application.loadedLevel);
+        Assert.Equal(StaticManager.fightScene, Application.loadedLevel);
         Assert.False(StaticManager.playerDead);
         Assert.Equal("Health 100", Play.Get<Text>("HealthText").text);
     }
@@ -221,11 +221,11 @@ public class FightTests
     public void EachFightPicksOneOfFourBackdropsWithItsFloor()
     {
         HashSet<string> seen = new HashSet<string>();
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         for (int seed = 0; seed < 40; seed++)
         {
             Random.InitState(seed);
-            Engine.Load(3);
+            Engine.Load(StaticManager.fightScene);
             string backdrop = Play.Get<Image>("Backdrop").sprite.name;
             Assert.Equal(backdrop.Replace("_backdrop", "_floor"), Play.Get<Renderer>("Floor").material.name);
             seen.Add(backdrop);

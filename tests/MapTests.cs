@@ -13,7 +13,7 @@ public class MapTests
     [Fact]
     public void IconTravelsWithTheAxesAndCountsKilometres()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Play.Run("axis Horizontal 1\nwait 1");
         Assert.Equal(-40, Play.At("PlayerIcon").x, 0.01f);
         Assert.Equal("1 km", Says("Distance"));
@@ -28,16 +28,16 @@ public class MapTests
     [Fact]
     public void ASavedMapPositionIsRestored()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         StaticManager.mapPos = new Vector3(30, 20, 0);
-        Engine.Load(2);
+        Engine.Load(StaticManager.mapScene);
         Assert.Equal(new Vector3(30, 20, 0), Play.At("PlayerIcon"));
     }
 
     [Fact]
     public void AsgardShowsItsHoverAndHintThenLeadsToTheCity()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Image asgard = Play.Get<Image>("Asgard");
         Text hint = Play.Get<Text>("HintText");
         Assert.False(hint.enabled);
@@ -51,9 +51,9 @@ public class MapTests
         Play.Run("axis Horizontal 1\nwait 0.5\naxis Horizontal 0\ntouch PlayerIcon Asgard\nhold Submit\nwait 0.1");
         Assert.Equal(Play.At("PlayerIcon"), StaticManager.mapPos);
         Assert.Contains("Sound enter at volume 0.5", Debug.lines);
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(StaticManager.mapScene, Application.loadedLevel);
         Play.Run("wait 0.3");
-        Assert.Equal(5, Application.loadedLevel);
+        Assert.Equal(StaticManager.cityScene, Application.loadedLevel);
     }
 
     [Fact]
@@ -61,27 +61,27 @@ public class MapTests
     {
         foreach (string place in new[] { "Bifrost", "Yggdrasil", "Mimesbrønn", "Urdarbrønnen", "Helheimen", "Midgardsormen" })
         {
-            Play.Scene(2);
+            Play.Scene(StaticManager.mapScene);
             Play.Run("touch PlayerIcon " + place);
             Assert.Equal(place + "_hover", Play.Get<Image>(place).sprite.name);
             Play.Run("hold Submit\nwait 0.5");
-            Assert.Equal(3, Application.loadedLevel);
+            Assert.Equal(StaticManager.fightScene, Application.loadedLevel);
         }
     }
 
     [Fact]
     public void SubmitDoesNothingWhileTheInGameMenuIsOpen()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Play.Run("hold Escape\nwait 0.1\ntouch PlayerIcon Bifrost\nhold Submit\nwait 1");
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(StaticManager.mapScene, Application.loadedLevel);
         Assert.Equal(new Vector3(0, 0, 0), StaticManager.mapPos);
     }
 
     [Fact]
     public void EscapeOpensAndClosesTheInGameMenu()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Play.Run("hold Escape\nwait 0.5");
         Assert.True(StaticManager.inGameMenuActive);
         Assert.False(StaticManager.iconMove);
@@ -96,13 +96,13 @@ public class MapTests
         Play.Run("click InGameMenu SetVolume 0.3");
         Assert.Equal(0.3f, StaticManager.volume);
         Play.Run("click InGameMenu ExitBtn\nwait 0.1");
-        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(StaticManager.menuScene, Application.loadedLevel);
     }
 
     [Fact]
     public void CharacterSheetSpendsOnePointAPressAndHidesOnMoving()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         StaticManager.statpoints = 3;
         Play.Run("hold W\nwait 0.1\nrelease W");
         Assert.Equal("Hide character", Says("BText"));
@@ -126,7 +126,7 @@ public class MapTests
     [Fact]
     public void QuestLogSlidesAndFollowsTheQuestCounter()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Play.Run("wait 0.1");
         Assert.Equal("Show quest log", Says("XText"));
         Assert.Contains("You have been summoned by Odin", Says("QuestText"));
@@ -141,7 +141,7 @@ public class MapTests
     [Fact]
     public void InventorySlidesInAndOut()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Play.Run("hold R\nwait 0.1\nrelease R\nwait 1");
         Assert.Equal("Hide inventory", Says("YText"));
         Assert.Equal(-300, Play.At("Inventory").y, 1f);
@@ -154,13 +154,13 @@ public class MapTests
     public void PromptsFollowTheInputDevice()
     {
         string[] icons = { "SubmitIcon", "CharacterIcon", "QuestIcon", "InventoryIcon", "StrengthIcon", "StaminaIcon", "EnduranceIcon" };
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Play.Run("wait 0.1");
         Assert.Equal(new[] { "key_enter", "key_w", "key_e", "key_r", "key_1", "key_2", "key_3" }, icons.Select(i => Play.Get<Image>(i).sprite.name));
         Play.Run("joystick Xbox\nwait 0.1");
         Assert.Equal(new[] { "360_a", "360_b", "360_x", "360_y", "dpad_up", "dpad_left", "dpad_right" }, icons.Select(i => Play.Get<Image>(i).sprite.name));
 
-        Play.Scene(4);
+        Play.Scene(StaticManager.rewardScene);
         Image prompt = Play.Get<Image>("PressBtn");
         Play.Run("wait 0.1");
         Assert.Equal("key_enter", prompt.sprite.name);
@@ -174,7 +174,7 @@ public class MapTests
     [Fact]
     public void GoldCounterShowsTheGold()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         StaticManager.gold = 250;
         Play.Run("wait 0.1");
         Assert.Equal("250", Says("Gold"));
@@ -183,7 +183,7 @@ public class MapTests
     [Fact]
     public void FootstepsSoundWhileMovingButNotDeadWonOrInTheMenu()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         StaticManager.volume = 0.3f;
         Play.Run("wait 0.5");
         Assert.Equal(0, Play.Sounds("step"));
@@ -194,7 +194,7 @@ public class MapTests
 
         foreach (System.Action stop in new System.Action[] { () => StaticManager.playerDead = true, () => StaticManager.levelWon = true, () => Play.Run("hold Escape") })
         {
-            Play.Scene(2);
+            Play.Scene(StaticManager.mapScene);
             stop();
             Play.Run("axis Horizontal 1\nwait 1");
             Assert.Equal(0, Play.Sounds("step"));

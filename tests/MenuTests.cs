@@ -7,7 +7,7 @@ public class MenuTests
     [Fact]
     public void MenuSlidesAwayWithTheChosenHolderAndBack()
     {
-        Play.Scene(1);
+        Play.Scene(StaticManager.menuScene);
         Transform eye = GameObject.Find("Eye").transform;
         Play.Run("wait 0.1\nclick Menu LoadBtn\nwait 0.1");
         Assert.True(eye.position.z > 200);
@@ -36,23 +36,23 @@ public class MenuTests
     [Fact]
     public void NewFadesToTheMapAndExitQuits()
     {
-        Play.Scene(1);
+        Play.Scene(StaticManager.menuScene);
         StaticManager.volume = 0.4f;
         Play.Run("click Menu NewBtn\nwait 0.2");
-        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(StaticManager.menuScene, Application.loadedLevel);
         Assert.Equal("Sound clickbom at volume 0.4", Debug.lines.Last(l => l.StartsWith("Sound")));
         Assert.Equal(0.4f, Play.Get<AudioSource>("Music").volume);
         Play.Run("wait 0.2");
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(StaticManager.mapScene, Application.loadedLevel);
 
-        Play.Scene(1);
+        Play.Scene(StaticManager.menuScene);
         Assert.Equal("The game has quit.", Play.Run("click Menu ExitBtn"));
     }
 
     [Fact]
     public void EyeLooksAtTheMouseLessItsOffset()
     {
-        Play.Scene(1);
+        Play.Scene(StaticManager.menuScene);
         Play.Run("mouse 1000 600\nwait 0.1");
         Transform eye = GameObject.Find("Eye").transform;
         Vector3 look = eye.rotation * new Vector3(0, 0, 1);
@@ -66,7 +66,7 @@ public class MenuTests
     [Fact]
     public void ResolutionsKeepFullScreenAndTheVolumeReachesTheMusic()
     {
-        Play.Scene(1);
+        Play.Scene(StaticManager.menuScene);
         Screen.fullScreen = false;
         Play.Run("click Options BigRes");
         Assert.Equal((1600, 900, false), (Screen.width, Screen.height, Screen.fullScreen));
@@ -77,7 +77,7 @@ public class MenuTests
 
         Play.Run("click Options SetVolume 0.2\nclick Menu NewBtn\nwait 0.5");
         Assert.Equal(0.2f, StaticManager.volume);
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(StaticManager.mapScene, Application.loadedLevel);
         Play.Run("wait 0.1");
         Assert.Equal(0.2f, Play.Get<AudioSource>("Music").volume);
     }
@@ -85,7 +85,7 @@ public class MenuTests
     [Fact]
     public void FightMusicFadesInThenOutAtTheEnd()
     {
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         AudioSource music = Play.Get<AudioSource>("Music");
         Play.Run("wait 1");
         Assert.Equal(0.125f, music.volume, 0.01f);
@@ -100,7 +100,7 @@ public class MenuTests
     [Fact]
     public void CursorDrawsItsTextureAtTheMouse()
     {
-        Play.Scene(1);
+        Play.Scene(StaticManager.menuScene);
         Play.Run("mouse 300 200\nwait 0.1");
         Assert.False(Cursor.visible);
         var drawn = GUI.drawn.Single(d => d.owner.name == "Cursor");
@@ -117,7 +117,7 @@ public class MenuTests
     [Fact]
     public void OnTheMapTheCursorShowsOnlyWithTheInGameMenu()
     {
-        Play.Scene(2);
+        Play.Scene(StaticManager.mapScene);
         Play.Run("wait 0.1");
         Assert.DoesNotContain(GUI.drawn, d => d.owner.name == "Cursor");
         Play.Run("hold Escape\nwait 0.1");

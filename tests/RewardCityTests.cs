@@ -16,7 +16,7 @@ public class RewardCityTests
     [Fact]
     public void OneChestOpensItsRewardIsGrantedAndSubmitReturnsToTheMap()
     {
-        Play.Scene(4);
+        Play.Scene(StaticManager.rewardScene);
         string chosen = chests.Single(c => Play.At(c).z == -4.15f);
         Assert.Equal(StaticManager.experience + "\n\n" + StaticManager.gold + "\n\n" + StaticManager.healingPots, Play.Get<Text>("RewardText").text);
         Play.Run("wait 1.9");
@@ -28,9 +28,9 @@ public class RewardCityTests
         Assert.Equal(new[] { chosen }, chests.Where(c => Play.Get<ParticleSystem>(c).isPlaying));
 
         Play.Run("hold Submit\nwait 0.1");
-        Assert.Equal(4, Application.loadedLevel);
+        Assert.Equal(StaticManager.rewardScene, Application.loadedLevel);
         Play.Run("wait 1.2");
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(StaticManager.mapScene, Application.loadedLevel);
     }
 
     [Fact]
@@ -38,14 +38,14 @@ public class RewardCityTests
     {
         HashSet<string> potions = new HashSet<string>();
         HashSet<string> picked = new HashSet<string>();
-        Play.Scene(4);
+        Play.Scene(StaticManager.rewardScene);
         for (int seed = 0; seed < 60; seed++)
         {
             StaticManager.gold = 7;
             StaticManager.experience = 0;
             StaticManager.healingPots = 1;
             Random.InitState(seed);
-            Engine.Load(4);
+            Engine.Load(StaticManager.rewardScene);
             string[] shown = Play.Get<Text>("RewardText").text.Split("\n\n");
             Assert.InRange(int.Parse(shown[0]), 5 * 50, 5 * 75);
             Assert.InRange(int.Parse(shown[1]), 5 * 25, 5 * 50);
@@ -57,14 +57,14 @@ public class RewardCityTests
         Assert.Equal(3, picked.Count);
 
         StaticManager.enemiesDefetedLast = 0;
-        Engine.Load(4);
+        Engine.Load(StaticManager.rewardScene);
         Assert.Equal("0\n\n0\n\n", Play.Get<Text>("RewardText").text.Substring(0, 6));
     }
 
     [Fact]
     public void CityPanelsOpenAndCloseAndOdinGivesHisQuestOnce()
     {
-        Play.Scene(5);
+        Play.Scene(StaticManager.cityScene);
         Play.Run("wait 0.1");
         Assert.True(Shown("ShopSign"));
         Assert.False(Shown("BackBtn"));
@@ -87,18 +87,18 @@ public class RewardCityTests
         Assert.Equal(Play.At("HealthHide"), Play.At("HealthBar"));
 
         Play.Run("click City ExitMenu\nwait 0.2");
-        Assert.Equal(5, Application.loadedLevel);
+        Assert.Equal(StaticManager.cityScene, Application.loadedLevel);
         Play.Run("wait 0.2");
-        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(StaticManager.mapScene, Application.loadedLevel);
     }
 
     [Fact]
     public void TheHealerSellsAFullHealForMoreThanAHundredGold()
     {
-        Play.Scene(5);
+        Play.Scene(StaticManager.cityScene);
         StaticManager.gold = 100;
         StaticManager.healthpoints = 40;
-        Engine.Load(5);
+        Engine.Load(StaticManager.cityScene);
         Play.Run("click City VisitHealer\nclick HealthBar BuyHealing\nwait 0.1");
         Assert.Contains("You do not have enough gold!", Debug.lines);
         Assert.Equal((100, 40), (StaticManager.gold, StaticManager.healthpoints));
@@ -110,7 +110,7 @@ public class RewardCityTests
         Assert.Equal("Health 100", Play.Get<Text>("HealthText").text);
 
         // Hurt in a fight after entering at full health: the current health counts, not the saved.
-        Play.Scene(3);
+        Play.Scene(StaticManager.fightScene);
         StaticManager.gold = 150;
         Play.Run("wait 1\ntouch Player Charger\nwait 0.5\nclick Player BuyHealing\nwait 0.1");
         Assert.Equal((50, "Health 100"), (StaticManager.gold, Play.Get<Text>("HealthText").text));

@@ -7,7 +7,7 @@ public class StartTests
     [Fact]
     public void SplashStepsThroughItsFramesThenLoadsTheMenu()
     {
-        Play.Scene(0);
+        Play.Scene(StaticManager.splashScene);
         Material screen = Play.Get<Renderer>("Splash").material;
         Play.Run("wait 0.5");
         string early = screen.mainTexture.name;
@@ -15,17 +15,17 @@ public class StartTests
         Assert.NotEqual(early, screen.mainTexture.name);
         Assert.Equal(0, GUI.drawn.Single(d => d.owner.name == "_GM").color.a);
         Play.Run("wait 0.9");
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(StaticManager.splashScene, Application.loadedLevel);
         Assert.True(GUI.drawn.Single(d => d.owner.name == "_GM").color.a > 0);
         Play.Run("wait 1.1");
-        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(StaticManager.menuScene, Application.loadedLevel);
         Assert.NotNull(GameObject.Find("Menu"));
 
         // Fewer than 101 frames: the fade starts at the last one.
-        Play.Scene(0);
+        Play.Scene(StaticManager.splashScene);
         Play.Get<splash>("Splash").numberOfFrames = 50;
         Play.Run("wait 1.5");
-        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(StaticManager.menuScene, Application.loadedLevel);
     }
 
     [Fact]
